@@ -1,0 +1,70 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+
+namespace Chapter3
+{
+    /// <summary>
+    /// Base fighter: moves, attacks with a random multiplier, and loses hit points through
+    /// TakeDamage.
+    /// </summary>
+    public class Combatant : ITakesDamage
+    {
+        public int MaxHitpoints { get; set; }
+        public int CurrentHitPoints { get; private set; }
+        public int ArmorClass { get; set; }
+        public int DamageClass { get; set; }
+        public string Name { get; set; }
+
+        public Point Location { get; protected set; }
+
+        public Combatant():base()
+        {
+            CurrentHitPoints = MaxHitpoints;
+        }
+
+        public int HitPointPercent
+        {
+            get 
+            {
+                double ratio = (double)CurrentHitPoints 
+                             / (double)MaxHitpoints;
+
+                // The ratio is floored, so 999 of 1000 hit points reports 99, not 100.
+                return (int)Math.Floor(ratio * 100);
+            }
+        }
+
+        public virtual void MoveTo(Point newLocation)
+        {
+            Location = newLocation;
+            Debug.WriteLine(
+                "Combatant {0} just moved to ({1},{2})",
+                Name, Location.X, Location.Y);
+        }
+
+        public virtual void Attack(Combatant target)
+        {
+            Random randomNumberGenerator = new Random();
+
+            // Next(20) yields 0 to 19, so a hit may do nothing. With DamageClass 10 and ArmorClass
+            // 4, damage ranges from 0 to 114.
+            int damage = (DamageClass - target.ArmorClass) 
+                        * randomNumberGenerator.Next(20);
+
+            target.TakeDamage(damage);
+        }
+
+        /// <summary>
+        /// No clamp is applied, so CurrentHitPoints may go below zero.
+        /// </summary>
+        public void TakeDamage(int hitPoints)
+        {
+            CurrentHitPoints -= hitPoints;
+        }
+    }
+}
