@@ -14,7 +14,17 @@ namespace Chapter3
     /// </summary>
     public class Combatant : ITakesDamage
     {
-        public int MaxHitpoints { get; set; }
+        private int maxHitpoints;
+
+        /// <summary>
+        /// A fighter starts at its maximum: setting it, as an object initializer does after the
+        /// constructor, also sets CurrentHitPoints.
+        /// </summary>
+        public int MaxHitpoints
+        {
+            get { return maxHitpoints; }
+            set { maxHitpoints = value; CurrentHitPoints = value; }
+        }
         public int CurrentHitPoints { get; private set; }
         public int ArmorClass { get; set; }
         public int DamageClass { get; set; }
@@ -24,7 +34,6 @@ namespace Chapter3
 
         public Combatant():base()
         {
-            CurrentHitPoints = MaxHitpoints;
         }
 
         public int HitPointPercent

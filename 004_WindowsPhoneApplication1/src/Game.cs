@@ -35,9 +35,8 @@ namespace WindowsPhoneApplication1
             // could be used here too for different kinds of attacks, weapons and so on.
             if (isTargetWithinRange)
             {
-                // Attack only raises the attacker's hit event; the target's hit points change only
-                // if some caller also invokes TakeDamage on it.
                 NotifyHitCombatant(target, hitPoints);
+                target.TakeDamage(this, hitPoints);
             }
         }
 
