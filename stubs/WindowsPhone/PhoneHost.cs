@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -14,6 +15,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using Microsoft.Phone.Controls;
+using Microsoft.Phone.Notification;
 using Microsoft.Phone.Shell;
 
 namespace Microsoft.Phone
@@ -59,7 +61,13 @@ namespace Microsoft.Phone
                     Thread.Sleep(TimeSpan.FromSeconds(double.Parse(words[1], CultureInfo.InvariantCulture)));
                     continue;
                 }
-                dispatcher.BeginInvoke(() => Execute(words));
+                // Pushes arrive off the UI thread, as the push service delivers them.
+                if (words[0] == "toast")
+                    HttpNotificationChannel.PushToast(words.Skip(1).ToList());
+                else if (words[0] == "raw")
+                    HttpNotificationChannel.PushRaw(File.ReadAllBytes(words[1]));
+                else
+                    dispatcher.BeginInvoke(() => Execute(words));
                 WaitIdle();
             }
             dispatcher.BeginInvoke(Close);

@@ -6,7 +6,7 @@ namespace SharedData
     /// The namespace and name must match what the sender serializes, or ReadObject rejects the
     /// payload.
     /// </summary>
-    [DataContract(Namespace = "http://www.obsario.com/zombies", Name = "ZombiePopulationPayload")]
+    [DataContract(Namespace = "http://contracts.example/zombies", Name = "ZombiePopulationPayload")]
     public class ZombiePopulationPayload
     {
         /// <summary>
