@@ -1,0 +1,7 @@
+namespace Mnemuse.Model
+{
+	public class Character
+	{
+		public string Name { get; set; }
+	}
+}
