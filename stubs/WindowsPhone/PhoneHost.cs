@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows;
@@ -61,13 +62,21 @@ namespace Microsoft.Phone
                     Thread.Sleep(TimeSpan.FromSeconds(double.Parse(words[1], CultureInfo.InvariantCulture)));
                     continue;
                 }
-                // Pushes arrive off the UI thread, as the push service delivers them.
-                if (words[0] == "toast")
-                    HttpNotificationChannel.PushToast(words.Skip(1).ToList());
-                else if (words[0] == "raw")
-                    HttpNotificationChannel.PushRaw(File.ReadAllBytes(words[1]));
-                else
-                    dispatcher.BeginInvoke(() => Execute(words));
+                // Pushes arrive off the UI thread, as the push service delivers them; what their
+                // handlers throw goes to the app's unhandled exception handler like the rest.
+                try
+                {
+                    if (words[0] == "toast")
+                        HttpNotificationChannel.PushToast(words.Skip(1).ToList());
+                    else if (words[0] == "raw")
+                        HttpNotificationChannel.PushRaw(File.ReadAllBytes(words[1]));
+                    else
+                        dispatcher.BeginInvoke(() => Execute(words));
+                }
+                catch (Exception e)
+                {
+                    dispatcher.BeginInvoke(() => ExceptionDispatchInfo.Capture(e).Throw());
+                }
                 WaitIdle();
             }
             dispatcher.BeginInvoke(Close);
