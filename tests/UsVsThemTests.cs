@@ -21,13 +21,13 @@ namespace Tests
                 Directory.Delete(phoneState, true);
             using (new ServiceTests.Site("006_UsVsThemService", 8006))
             {
-                string first = Programs.Run(App, "wait 3\n");
+                string first = Programs.Run(App, "wait 5\n");
                 string uri = Regex.Match(first, "Channel URI updated (\\S+)").Groups[1].Value;
                 Assert.Contains("Registering to Toast Notifications", first);
                 Assert.Contains("Registering to Tile Notification.", first);
                 Assert.Contains("Registered channel URI with notification service.", first);
 
-                string second = Programs.Run(App, "wait 3\n");
+                string second = Programs.Run(App, "wait 5\n");
                 Assert.Contains("Found existing channel at " + uri, second);
                 Assert.Contains("Already bound to Toast notification", second);
                 Assert.Contains("Registered channel URI with notification service.", second);
