@@ -82,7 +82,7 @@ namespace Microsoft.Silverlight.Testing
 
         void Enqueue(Type type)
         {
-            object test = Activator.CreateInstance(type);
+            var test = (SilverlightTest)Activator.CreateInstance(type);
             MethodInfo[] methods = type.GetMethods();
             Exception classFailure = null;
             steps.Enqueue(() =>
@@ -102,15 +102,15 @@ namespace Microsoft.Silverlight.Testing
                         started = Stopwatch.StartNew();
                         failure = classFailure ?? Invoke(test, method);
                         if (failure == null && !method.IsDefined(typeof(AsynchronousAttribute)))
-                            ((SilverlightTest)test).EnqueueTestComplete();
+                            test.EnqueueTestComplete();
                     }
-                    if (failure == null && !((SilverlightTest)test).TestComplete)
+                    if (failure == null && !test.TestComplete)
                     {
                         if (started.Elapsed < AsynchronousTimeout)
                             return false;
                         failure = new TimeoutException("EnqueueTestComplete was not called.");
                     }
-                    ((SilverlightTest)test).TestComplete = false;
+                    test.TestComplete = false;
                     if (failure == null)
                         passed++;
                     else

@@ -129,10 +129,16 @@ namespace System.Windows.Threading
         readonly Collections.Concurrent.BlockingCollection<Action> queue = new Collections.Concurrent.BlockingCollection<Action>();
         int pending;
 
+        /// <summary>Once the app has closed, what is posted is dropped.</summary>
         public void BeginInvoke(Action a)
         {
-            System.Threading.Interlocked.Increment(ref pending);
-            queue.Add(a);
+            lock (queue)
+            {
+                if (queue.IsAddingCompleted)
+                    return;
+                System.Threading.Interlocked.Increment(ref pending);
+                queue.Add(a);
+            }
         }
 
         /// <summary>The actions posted and not yet finished.</summary>
@@ -161,7 +167,8 @@ namespace System.Windows.Threading
 
         internal void Stop()
         {
-            queue.CompleteAdding();
+            lock (queue)
+                queue.CompleteAdding();
         }
     }
 }
