@@ -48,6 +48,10 @@ namespace Tests
             lost = 1000 - target.CurrentHitPoints;
             Assert.True(lost % 6 == 0 && lost >= 0 && lost <= 228, "two attacks lost " + lost);
 
+            target = new Chapter3.Combatant { MaxHitpoints = 1000, ArmorClass = 10 };
+            for (int i = 0; i < 10; i++) new Chapter3.Combatant { DamageClass = 4 }.Attack(target);
+            Assert.Equal(1000, target.CurrentHitPoints);
+
             target = new Chapter3.Combatant { MaxHitpoints = 1000, ArmorClass = 4 };
             new Chapter3.DrunkenCombatant { DamageClass = 10 }.Attack(target);
             Assert.Equal(999, target.CurrentHitPoints);

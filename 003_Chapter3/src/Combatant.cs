@@ -16,6 +16,10 @@ namespace Chapter3
     {
         private int maxHitpoints;
 
+        // One generator for every attack: generators made within the same clock tick share their
+        // seed and would roll the same.
+        private static readonly Random random = new Random();
+
         /// <summary>
         /// A fighter starts at its maximum: setting it, as an object initializer does after the
         /// constructor, also sets CurrentHitPoints.
@@ -58,11 +62,11 @@ namespace Chapter3
 
         public virtual void Attack(Combatant target)
         {
-            Random randomNumberGenerator = new Random();
+            Random randomNumberGenerator = random;
 
             // Next(20) yields 0 to 19, so a hit may do nothing. With DamageClass 10 and ArmorClass
-            // 4, damage ranges from 0 to 114.
-            int damage = (DamageClass - target.ArmorClass) 
+            // 4, damage ranges from 0 to 114; armour at or above DamageClass leaves the target unhurt.
+            int damage = Math.Max(0, DamageClass - target.ArmorClass) 
                         * randomNumberGenerator.Next(20);
 
             target.TakeDamage(damage);
