@@ -94,6 +94,10 @@ namespace Tests
                 Assert.Equal(new[] { "http://localhost/push/one", "http://localhost/push/two" }, notifications.GetRegisteredChannels());
                 notifications.RemoveChannel("http://localhost/push/one");
                 Assert.Equal(new[] { "http://localhost/push/two" }, notifications.GetRegisteredChannels());
+
+                var service = new UsVsThemService.Notifications();
+                System.Threading.Tasks.Parallel.For(0, 4000, i => service.RegisterChannel("http://localhost/push/" + i));
+                Assert.Equal(4000, service.GetRegisteredChannels().Length);
             }
         }
     }

@@ -34,7 +34,7 @@ namespace Tests
 
                 var notifications = new ChannelFactory<UsVsThemService.INotifications>(new BasicHttpBinding(),
                     "http://127.0.0.1:8006/Notifications.svc").CreateChannel();
-                Assert.Equal(2, notifications.GetRegisteredChannels().Count(u => u == uri));
+                Assert.Equal(1, notifications.GetRegisteredChannels().Count(u => u == uri));
             }
         }
 

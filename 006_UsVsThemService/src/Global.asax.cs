@@ -13,7 +13,7 @@ namespace UsVsThemService
     public static class ChannelRegistrations
     {
         /// <summary>
-        /// Registered client URIs
+        /// Registered client URIs, each once; requests run on many threads, so lock it to use it
         /// </summary>
         public static List<string> ChannelUris { get; set; }
 
@@ -44,17 +44,27 @@ namespace UsVsThemService
     {
         public void RegisterChannel(string channelUri)
         {
-            ChannelRegistrations.ChannelUris.Add(channelUri);
+            lock (ChannelRegistrations.ChannelUris)
+            {
+                if (!ChannelRegistrations.ChannelUris.Contains(channelUri))
+                    ChannelRegistrations.ChannelUris.Add(channelUri);
+            }
         }
 
         public void RemoveChannel(string channelUri)
         {
-            ChannelRegistrations.ChannelUris.Remove(channelUri);
+            lock (ChannelRegistrations.ChannelUris)
+            {
+                ChannelRegistrations.ChannelUris.Remove(channelUri);
+            }
         }
 
         public string[] GetRegisteredChannels()
         {
-            return ChannelRegistrations.ChannelUris.ToArray();
+            lock (ChannelRegistrations.ChannelUris)
+            {
+                return ChannelRegistrations.ChannelUris.ToArray();
+            }
         }
     }
 }
