@@ -24,7 +24,7 @@ namespace Tests
         }
 
         /// <summary>Starts an exe with its standard input open; output collects in the builder.</summary>
-        public static Process Start(string exe, string args, StringBuilder output, string proxy = null)
+        public static Process Start(string exe, string args, StringBuilder output, string proxy = null, string culture = null)
         {
             var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
             {
@@ -37,6 +37,7 @@ namespace Tests
             info.EnvironmentVariables["MONO_TRACE_LISTENER"] = "Console.Out";
             info.EnvironmentVariables.Remove("http_proxy");
             if (proxy != null) info.EnvironmentVariables["http_proxy"] = proxy;
+            if (culture != null) info.EnvironmentVariables["LC_ALL"] = culture;
             var process = new Process { StartInfo = info };
             DataReceivedEventHandler collect = (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
             process.OutputDataReceived += collect;
@@ -48,10 +49,10 @@ namespace Tests
         }
 
         /// <summary>Runs an exe with a script of typed commands and returns what it printed.</summary>
-        public static string Run(string exe, string script, string proxy = null)
+        public static string Run(string exe, string script, string proxy = null, string culture = null)
         {
             var output = new StringBuilder();
-            using (Process process = Start(exe, "", output, proxy))
+            using (Process process = Start(exe, "", output, proxy, culture))
             {
                 process.StandardInput.Write(script);
                 process.StandardInput.Close();

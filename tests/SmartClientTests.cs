@@ -34,7 +34,7 @@ namespace Tests
         };
 
         /// <summary>Serves the named feeds (the others answer 404) and returns the app's screen.</summary>
-        static string Screen(int port, params string[] served)
+        static string Screen(int port, string culture, params string[] served)
         {
             string folder = Path.Combine(Path.GetTempPath(), "feeds" + port);
             if (Directory.Exists(folder))
@@ -50,7 +50,7 @@ namespace Tests
             {
                 Programs.WaitFor(log, "Serving");
                 string output = Programs.Run(Programs.Exe("008_SmartClientDemo", "SmartClientDemo"), "wait 3\nscreen\n",
-                    "http://127.0.0.1:" + port);
+                    "http://127.0.0.1:" + port, culture);
                 server.StandardInput.Close();
                 server.WaitForExit(5000);
                 return output.Replace("\r", "");
@@ -67,15 +67,17 @@ namespace Tests
         [InlineData("videos", 18081)]
         [InlineData("blog", 18082)]
         [InlineData("tweets", 18083)]
-        public void EachFeedListsItsItems(string feed, int port)
+        [InlineData("blog", 18085, "th_TH.UTF-8")]
+        [InlineData("tweets", 18086, "th_TH.UTF-8")]
+        public void EachFeedListsItsItems(string feed, int port, string culture = null)
         {
-            Assert.Equal(Expected(feed), Screen(port, feed));
+            Assert.Equal(Expected(feed), Screen(port, culture, feed));
         }
 
         [Fact]
         public void AFailedFeedLeavesItsListAsItWas()
         {
-            Assert.Equal(Expected("videos", "blog"), Screen(18084, "videos", "blog"));
+            Assert.Equal(Expected("videos", "blog"), Screen(18084, null, "videos", "blog"));
         }
     }
 }

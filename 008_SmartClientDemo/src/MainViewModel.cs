@@ -1,6 +1,7 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Net;
 using System.Xml.Linq;
 using System.Linq;
@@ -37,7 +38,6 @@ namespace SmartClientDemo
             WebClient wc = new WebClient();
             wc.DownloadStringAsync(new Uri("http://gdata.youtube.com/feeds/api/users/samplechannel/uploads"));
             wc.DownloadStringCompleted += new DownloadStringCompletedEventHandler(wc_DownloadStringCompleted);
-            this.VideosLoaded = true;
         }
 
         public void LoadBlog()
@@ -78,7 +78,7 @@ namespace SmartClientDemo
                 Tweet tweetObj = new Tweet
                 {
                     Text = (string)tweet.Element("text"),
-                    CreatedAt = DateTime.ParseExact((string)tweet.Element("created_at"), "ddd MMM dd HH:mm:ss zz00 yyyy", null)
+                    CreatedAt = DateTime.ParseExact((string)tweet.Element("created_at"), "ddd MMM dd HH:mm:ss zz00 yyyy", CultureInfo.InvariantCulture)
                 };
                 App.ViewModel.Tweets.Add(tweetObj);
 
@@ -110,7 +110,7 @@ namespace SmartClientDemo
                 {
                     Title = (string)item.Element("title"),
                     Description = (string)item.Element("description"),
-                    PublishDate = DateTime.Parse((string)item.Element("pubDate"))
+                    PublishDate = DateTime.Parse((string)item.Element("pubDate"), CultureInfo.InvariantCulture)
                 };
                 App.ViewModel.BlogPosts.Add(blogPost);
                 
