@@ -45,7 +45,7 @@ namespace Chapter3
             get 
             {
                 double ratio = (double)CurrentHitPoints 
-                             / (double)MaxHitpoints;
+                             / MaxHitpoints;
 
                 // The ratio is floored, so 999 of 1000 hit points reports 99, not 100.
                 return (int)Math.Floor(ratio * 100);
@@ -62,12 +62,10 @@ namespace Chapter3
 
         public virtual void Attack(Combatant target)
         {
-            Random randomNumberGenerator = random;
-
             // Next(20) yields 0 to 19, so a hit may do nothing. With DamageClass 10 and ArmorClass
             // 4, damage ranges from 0 to 114; armour at or above DamageClass leaves the target unhurt.
             int damage = Math.Max(0, DamageClass - target.ArmorClass) 
-                        * randomNumberGenerator.Next(20);
+                        * random.Next(20);
 
             target.TakeDamage(damage);
         }
